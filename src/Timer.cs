@@ -1,0 +1,56 @@
+using UnityEngine;
+	using System;
+
+public class Timer : MonoBehaviour {
+
+	public float timer;
+	
+	UIGame uIgame;
+	int leather;
+	int tick = 10000000;
+
+	// Use this for initialization
+	void Start () {
+		uIgame = FindObjectOfType<UIGame> ();
+		// Level time: 30 s plus 15 s per level, e.g. level 2 gives 60 s.
+		timer = 30 + (MApplication.CurrentLevel * 15);
+		leather = PlayerPrefs.GetInt ("Leather");
+	}
+
+	public void SetLeather(int count){
+		leather += count;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (timer > 0) {
+			timer -= Time.deltaTime;
+			// DateTime ticks are 100 ns, so 10,000,000 ticks make one second.
+			DateTime time = new DateTime((long)(timer * tick));
+		
+			uIgame.SetTime(time);
+		}
+		// Scoring runs every frame once the timer is below zero: 100 or less loses, up to 700
+		// gives 1 star, under 1000 gives 2, 1000 or more gives 3; leather is saved only on a win.
+		if (timer < 0) {
+			int pnt = uIgame.GetScore();
+			if(pnt <= 100) {
+				uIgame.Complete (false, 0);
+			}
+			
+			if(pnt > 100 && pnt <= 700) {
+				PlayerPrefs.SetInt ("Leather", leather);
+				uIgame.Complete (true, 1);
+			}
+			
+			if(pnt > 700 && pnt < 1000) {
+				PlayerPrefs.SetInt ("Leather", leather);
+				uIgame.Complete (true, 2);
+			}
+			if(pnt >= 1000) {
+				PlayerPrefs.SetInt ("Leather", leather);
+				uIgame.Complete (true, 3);
+			}
+		}
+	}
+}

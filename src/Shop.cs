@@ -39,10 +39,10 @@ public class Shop : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		coin = PlayerPrefs.GetFloat ("coins");
+		selGun = PlayerPrefs.GetInt ("Weapon");
 		Prices ();
 		activeGun = PlayerPrefs.GetInt ("Weapon");
 
-		selGun = PlayerPrefs.GetInt ("Weapon");
 		gunPr = 100;
 
 	}
@@ -161,9 +161,9 @@ public class Shop : MonoBehaviour {
 		PlayerPrefs.SetInt ("Weapon", activeGun);
 	}
 	public void Reset(){
+		PlayerPrefs.DeleteAll();
 		PlayerPrefs.SetFloat ("coins", 100);
 		PlayerPrefs.Save ();
-		PlayerPrefs.DeleteAll();
 
 	}
 	public void NextWeapon(){

@@ -127,7 +127,7 @@ public class MeleeWeapon : MonoBehaviour
                 audiosource.PlayOneShot(audio.bodyhit);
                 Instantiate(effects.bloodSplat, hit.point, hit.transform.rotation * new Quaternion(0, 180, 0, 0));
                 // Head hits deal 100 damage with a 2000 push, against 35 and 200 for body hits.
-                hit.collider.gameObject.GetComponent<EnemyStatus>().ApplyDamage(100, fwd * 2000);
+                hit.collider.transform.parent.GetComponent<EnemyStatus>().ApplyDamage(100, fwd * 2000);
 
             }
             else

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -133,11 +132,7 @@ public class LevelTests : Play
         Assert.Equal("8/38", Text("Ammo"));
         Run("set Pistol.ammo 0", "set Pistol.ammoNow 5", "Pistol.Reload", "wait 1.6");
         Assert.Equal("5/0", Text("Ammo"));
-        var printed = new StringWriter();
-        Console.SetOut(printed);
-        Run("set Pistol.ammoNow 0", "WeaponSelect.StartFire", "wait 0.3");
-        Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
-        Assert.Contains("sound: EmptyClick", printed.ToString());
+        Assert.Contains("sound: EmptyClick", Printed("set Pistol.ammoNow 0", "WeaponSelect.StartFire", "wait 0.3"));
         Assert.Equal(2, All("Bullet(Clone)").Length);
     }
 
@@ -182,11 +177,7 @@ public class LevelTests : Play
     {
         Level(1, "go 3 0", "look 5 0", "MeleeWeapon.Attack", "MeleeWeapon.StopAttack");
         Assert.True(Shows("Sparks(Clone)"));
-        var printed = new StringWriter();
-        Console.SetOut(printed);
-        Run("look 3 -5", "wait 0.5", "MeleeWeapon.Attack", "MeleeWeapon.StopAttack");
-        Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
-        Assert.Contains("sound: Swoosh", printed.ToString());
+        Assert.Contains("sound: Swoosh", Printed("look 3 -5", "wait 0.5", "MeleeWeapon.Attack", "MeleeWeapon.StopAttack"));
         var enemy = LoneEnemy();
         var at = enemy.transform.position;
         Run($"go {at.x} {at.z - 1.9f}", $"look {at.x} {at.z}", "wait 0.5", "MeleeWeapon.Attack", "wait 0.02");

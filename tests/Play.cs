@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -35,6 +36,16 @@ public abstract class Play
     {
         foreach (var line in lines)
             Host.Run(line);
+    }
+
+    protected static string Printed(params string[] lines)
+    {
+        var screen = Console.Out;
+        var printed = new StringWriter();
+        Console.SetOut(printed);
+        Run(lines);
+        Console.SetOut(screen);
+        return printed.ToString();
     }
 
     protected static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;

@@ -13,7 +13,7 @@ public class SpawnEnemy : MonoBehaviour {
 	int randprev;
 	int randprevprev;
 	float distance;
-	Quaternion rotation = new Quaternion (0, 0, 0, 0);
+	Quaternion rotation = new Quaternion (0, 0, 0, 1);
 	public int startSpawn = 15;
 	// Use this for initialization
 	void Start () {
@@ -25,8 +25,9 @@ public class SpawnEnemy : MonoBehaviour {
 	public void Spawn(){
 		bool found = false;
 		// Loops until a point differs from the last two picks and lies more than 20 units from the
-		// player; with fewer than three points, or all of them near the player, it never ends.
-		while (!found) {
+		// player; with fewer than three points, or all of them near the player, the 100th pick is taken.
+		int tries = 0;
+		while (!found && tries++ < 100) {
 			randprevprev = randprev;
 			randprev = rand;
 			rand = Random.Range (0, spawn_points.Length);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -95,6 +96,9 @@ public class LevelTests : Play
         Assert.Equal(3, Enemies().Length);
         Run("SpawnEnemy.Spawn");
         Assert.Equal(4, Enemies().Length);
+        var spawner = UnityEngine.Object.FindObjectOfType<SpawnEnemy>();
+        spawner.spawn_points = spawner.spawn_points.Take(1).ToArray();
+        Assert.True(Task.Run(() => Run("SpawnEnemy.Spawn", "SpawnEnemy.Spawn")).Wait(5000) && Enemies().Length == 6);
     }
 
     [Fact]

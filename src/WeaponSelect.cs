@@ -7,9 +7,10 @@ public class WeaponSelect : MonoBehaviour {
 	GameObject currentGun;
 	// Use this for initialization
 	void Start () {
-		// Only stored weapons 1 and 2 choose a gun; any other value leaves currentGun null.
+		// Stored weapon 2 chooses the second gun; any other value, as on a first run, the first.
 		int gunIndex = PlayerPrefs.GetInt ("Weapon");
 		switch (gunIndex) {
+			default:
 			case 1:
 					gun1.active = true;
 					currentGun = gun1;

@@ -48,6 +48,10 @@ public class MenuTests : Play
         Scenes.Level(1);
         Run("wait 0.02");
         Assert.True(Shows("Rifle") && !Shows("Pistol"));
+        PlayerPrefs.DeleteAll();
+        Scenes.Level(1);
+        Run("WeaponSelect.StartFire", "wait 0.02");
+        Assert.Equal("7/0", Text("Ammo"));
     }
 
     [Fact]

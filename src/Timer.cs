@@ -26,11 +26,11 @@ public class Timer : MonoBehaviour {
 		if (timer > 0) {
 			timer -= Time.deltaTime;
 			// DateTime ticks are 100 ns, so 10,000,000 ticks make one second.
-			DateTime time = new DateTime((long)(timer * tick));
+			DateTime time = new DateTime((long)(Math.Max (timer, 0) * tick));
 		
 			uIgame.SetTime(time);
 		}
-		// Scoring runs every frame once the timer is below zero: 100 or less loses, up to 700
+		// Scoring runs once, when the timer drops below zero: 100 or less loses, up to 700
 		// gives 1 star, under 1000 gives 2, 1000 or more gives 3; leather is saved only on a win.
 		if (timer < 0) {
 			int pnt = uIgame.GetScore();
@@ -51,6 +51,7 @@ public class Timer : MonoBehaviour {
 				PlayerPrefs.SetInt ("Leather", leather);
 				uIgame.Complete (true, 3);
 			}
+			timer = 0;
 		}
 	}
 }

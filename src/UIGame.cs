@@ -25,7 +25,7 @@ public class UIGame : MonoBehaviour {
 		return score;
 	}
 
-	// Called every frame once the time is out, so it only sets what shows.
+	// Called once the time is out; it only sets what shows.
 	public void Complete(bool win, int count){
 		winScreen.active = win;
 		loseScreen.active = !win;

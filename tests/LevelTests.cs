@@ -14,6 +14,8 @@ public class LevelTests : Play
         Assert.Equal("00:58", Text("Time"));
         Run("set UIGame.score 1000", "wait 59");
         Assert.True(Shows("Win") && Shows("Star3") && !Shows("Lose"));
+        Run("Timer.SetLeather 2", "set UIGame.score 0", "wait 0.1");
+        Assert.True(Shows("Win") && PlayerPrefs.GetInt("Leather") == 0);
     }
 
     [Theory]

@@ -208,9 +208,9 @@ public class Pistol : MonoBehaviour {
 			}
 		} 
 
-		// An empty clip reloads by itself after TimerReload while reserve remains, asking for a
-		// full ammoMax; a part-filled clip can't reach this branch.
-		if (ammoNow == 0 && ammo > 0) {
+		// An empty clip reloads by itself after TimerReload while reserve remains and no manual
+		// reload runs, asking for a full ammoMax; a part-filled clip can't reach this branch.
+		if (ammoNow == 0 && ammo > 0 && !rl) {
 			if (Tdown > 0) {
 				Tdown -= Time.deltaTime;
 			}

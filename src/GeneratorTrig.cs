@@ -1,20 +1,14 @@
-using System;
 using UnityEngine;
-using UnityEngine.UI;
 public class GeneratorTrig : MonoBehaviour {
 
 	public CubeGenerator generator;
 
-	public GeneratorTrig() 
-	{
-	}
-
 	void Start () 
 	{
-		if (!this.generator)
+		if (!generator)
 		{
 			// Fallback only when no generator is assigned in the Inspector.
-			this.generator = GameObject.Find("Generator").GetComponent<CubeGenerator>();
+			generator = GameObject.Find("Generator").GetComponent<CubeGenerator>();
 		}
 	}
 
@@ -26,7 +20,7 @@ public class GeneratorTrig : MonoBehaviour {
 	{
 		if (col.tag.Equals("Player"))
 		{
-			this.generator.GenerateCubes(this.gameObject.transform.position);
+			generator.GenerateCubes(gameObject.transform.position);
 		}
 	}
 
@@ -34,17 +28,17 @@ public class GeneratorTrig : MonoBehaviour {
 	{
 		if (col.tag.Equals("Player"))
 		{
-			UnityEngine.Object.Destroy(this.gameObject.transform.parent.gameObject, 40f);
+			Destroy(gameObject.transform.parent.gameObject, 40f);
 			// Reactivation at 30 seconds comes before the chunk's removal at 40, leaving ten
 			// seconds where re-entering can trigger generation.
-			this.Invoke("Activator", 30f);
-			this.gameObject.active = false;
+			Invoke("Activator", 30f);
+			gameObject.active = false;
 		}
 	}
 
 	void Activator()
 	{
-		this.gameObject.active = true;
+		gameObject.active = true;
 	}
 
 }

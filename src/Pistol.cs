@@ -26,7 +26,6 @@ public class Pistol : MonoBehaviour {
 	public int ammoMax;
 	public int ammoNow;
 	private int i;
-	private int b;
 	public UnityEngine.UI.Text textAmmoNow;
 	public float TimerReload;
 	private float ReloadTimerDown;
@@ -158,8 +157,7 @@ public class Pistol : MonoBehaviour {
 				}
 				// Only the missing rounds are asked for, e.g. ammoMax 12 with ammoNow 5 asks for
 				// 7; Reload stops taking when the reserve is empty.
-				b = ammoMax - ammoNow;
-				Reload (b);
+				Reload (ammoMax - ammoNow);
 				rl = false;
 				_fire = true;
 			}
@@ -183,8 +181,7 @@ public class Pistol : MonoBehaviour {
 				if (play) {
 					Instantiate (bullet, FirePoint.position, FirePoint.rotation);
 					source.PlayOneShot (FireSound);
-					Quaternion rotation = new Quaternion (FirePoint.rotation.x, FirePoint.rotation.y, FirePoint.rotation.z, FirePoint.rotation.w);
-					GameObject Fire = (GameObject)Instantiate (FirePrefab, FirePoint.position, rotation);
+					Instantiate (FirePrefab, FirePoint.position, FirePoint.rotation);
 					ammoNow -= 1;
 					Feedback = true;
 					play = false;

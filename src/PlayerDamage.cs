@@ -82,7 +82,6 @@ public class PlayerDamage : MonoBehaviour {
 	public void Dead(){
 		uigame.SetHP (0);
 
-		Quaternion rotation = new Quaternion (gameObject.transform.rotation.x, -90, gameObject.transform.rotation.z, gameObject.transform.rotation.w);
 		Instantiate (deadReplacement, gameObject.transform.position, deadReplacement.transform.rotation);
 		// Lose is called with Invoke before the object is deactivated; MonoBehaviour Invoke still
 		// fires on an inactive object.

@@ -7,7 +7,6 @@ public class Timer : MonoBehaviour {
 	
 	UIGame uIgame;
 	int leather;
-	int tick = 10000000;
 
 	// Use this for initialization
 	void Start () {
@@ -25,8 +24,7 @@ public class Timer : MonoBehaviour {
 	void Update () {
 		if (timer > 0) {
 			timer -= Time.deltaTime;
-			// DateTime ticks are 100 ns, so 10,000,000 ticks make one second.
-			DateTime time = new DateTime((long)(Math.Max (timer, 0) * tick));
+			DateTime time = new DateTime((long)(Math.Max (timer, 0) * TimeSpan.TicksPerSecond));
 		
 			uIgame.SetTime(time);
 		}

@@ -5,12 +5,12 @@ public class PortalTrigger : MonoBehaviour {
 	float coins;
 	public AudioSource hearthsound;
 
-	UIGame uIgame;
+	UIGame uigame;
 	bool flag = true;
 
 	// Use this for initialization
 	void Start () {
-		uIgame = FindObjectOfType<UIGame> ();
+		uigame = FindObjectOfType<UIGame> ();
 		hearthsound = GameObject.Find ("hearth").GetComponent<AudioSource> ();
 	}
 	
@@ -26,7 +26,7 @@ public class PortalTrigger : MonoBehaviour {
 			coins += 50;
 			PlayerPrefs.SetFloat ("coins", coins);
 			hearthsound.Stop ();
-			uIgame.Complete (true, 3);
+			uigame.Complete (true, 3);
 			flag = false;
 		}
 	}

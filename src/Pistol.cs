@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Drives one gun from UI flags: Fire/StopFire hold a trigger flag, Reload/StopReload hold a reload
-/// flag, Aim toggles. ammoNow is the clip, ammo the reserve, ammoMax the clip size.
+/// Drives one gun from UI flags: Fire/StopFire hold triggerHeld, Reload/StopReload hold reloadHeld,
+/// Aim toggles aiming. ammoNow is the clip, ammo the reserve, ammoMax the clip size.
 /// </summary>
 public class Pistol : MonoBehaviour {
 
@@ -15,12 +15,12 @@ public class Pistol : MonoBehaviour {
 	public GameObject bullet;
 	public AudioSource source;
 	bool play = true;
-	bool sn = true;
+	bool soundReady = true;
 	public float TimerFire;
 	private float TimerDown;
-	private bool flag;
-	private bool flag1;
-	private bool flag2;
+	private bool triggerHeld;
+	private bool reloadHeld;
+	private bool aiming;
 	public GameObject Sled;
 	public int ammo;
 	public int ammoMax;
@@ -34,7 +34,7 @@ public class Pistol : MonoBehaviour {
 	private float TdownF;
 	private bool fire;
 	private bool emp;
-	private bool rl;
+	private bool reloading;
 	private bool AIM;
 	private bool Feedback;
 	public GameObject aim;
@@ -48,7 +48,7 @@ public class Pistol : MonoBehaviour {
 	public bool scope;
 	public GameObject imgScope;
 	public Camera fpscamera;
-	Transform temp;
+	Transform defaultFirePoint;
 	bool _fire = true;
 	bool flagScope = true;
 	// Use this for initialization
@@ -66,26 +66,26 @@ public class Pistol : MonoBehaviour {
 		// 0 and the reserve becomes 0.
 		ammo *= (int)PlayerPrefs.GetFloat ("ammoLevel");
 		aim.active = true;
-		temp = FirePoint;
+		defaultFirePoint = FirePoint;
 	}
 
 	public void Fire(){
-		flag = true;
+		triggerHeld = true;
 	}
 	public void StopFire(){
-		flag = false;
+		triggerHeld = false;
 	}
 	public void Reload(){
-		flag1 = true;
+		reloadHeld = true;
 	}
 	public void StopReload(){
-		flag1 = false;
+		reloadHeld = false;
 	}
 	public void Aim(){
-		if (flag2) {
-			flag2 = false;
+		if (aiming) {
+			aiming = false;
 		} else {
-			flag2 = true;
+			aiming = true;
 		}
 	}
 
@@ -107,7 +107,7 @@ public class Pistol : MonoBehaviour {
 			pistol.transform.position = Vector3.Lerp (pistol.transform.position, feedbackStart.transform.position, Time.deltaTime * FeedbackSmooth);
 		}
 		//aim
-		if (flag2) {
+		if (aiming) {
 			pistol.transform.position = Vector3.Lerp (pistol.transform.position, aimEnd.transform.position, Time.deltaTime * smooth);
 			AIM = true;
 			aim.active = false;
@@ -131,18 +131,18 @@ public class Pistol : MonoBehaviour {
 				imgScope.active = false;
 				fpscamera.fov = 60;
 				fpscamera.nearClipPlane = 0.09f;
-				FirePoint = temp;
+				FirePoint = defaultFirePoint;
 				flagScope = true;
 			}
 		}
 
 		// A manual reload needs reserve ammo; firing stays blocked until the reload timer runs
 		// out.
-		if (flag1 && ammo > 0) {
-			rl = true;
+		if (reloadHeld && ammo > 0) {
+			reloading = true;
 			_fire = false;
 		}
-		if (rl) {
+		if (reloading) {
 			Sound ();
 			if (ReloadTimerDown > 0) {
 				ReloadTimerDown -= Time.deltaTime;
@@ -152,13 +152,13 @@ public class Pistol : MonoBehaviour {
 			}
 			if (ReloadTimerDown == 0) {
 				ReloadTimerDown = TimerReload;
-				if (!sn) {
-					sn = true;
+				if (!soundReady) {
+					soundReady = true;
 				}
 				// Only the missing rounds are asked for, e.g. ammoMax 12 with ammoNow 5 asks for
 				// 7; Reload stops taking when the reserve is empty.
 				Reload (ammoMax - ammoNow);
-				rl = false;
+				reloading = false;
 				_fire = true;
 			}
 		}
@@ -177,7 +177,7 @@ public class Pistol : MonoBehaviour {
 		// The first frame with the trigger held fires at once; later shots wait TimerFire seconds.
 		// Releasing the trigger rearms instant fire.
 		if (fire && _fire) {
-			if (flag == true) {
+			if (triggerHeld == true) {
 				if (play) {
 					Instantiate (bullet, FirePoint.position, FirePoint.rotation);
 					source.PlayOneShot (FireSound);
@@ -207,7 +207,7 @@ public class Pistol : MonoBehaviour {
 
 		// An empty clip reloads by itself after TimerReload while reserve remains and no manual
 		// reload runs, asking for a full ammoMax; a part-filled clip can't reach this branch.
-		if (ammoNow == 0 && ammo > 0 && !rl) {
+		if (ammoNow == 0 && ammo > 0 && !reloading) {
 			if (Tdown > 0) {
 				Tdown -= Time.deltaTime;
 			}
@@ -226,15 +226,15 @@ public class Pistol : MonoBehaviour {
 			}
 			if (ReloadTimerDown == 0) {
 				ReloadTimerDown = TimerReload;
-				if (!sn) {
-					sn = true;
+				if (!soundReady) {
+					soundReady = true;
 				}
 				Reload (ammoMax);
 			}
 		}
 
 		// With no ammo at all, holding fire clicks the empty sound every 0.1 s.
-		if (ammo == 0 && ammoNow == 0 && flag) {
+		if (ammo == 0 && ammoNow == 0 && triggerHeld) {
 			if (TdownE > 0) {
 				TdownE -= Time.deltaTime;
 			}
@@ -273,12 +273,12 @@ public class Pistol : MonoBehaviour {
 	}
 		
 	/// <summary>
-	/// sn lets the reload sound play once per reload; it is set again when a reload completes.
+	/// soundReady lets the reload sound play once per reload; it is set again when a reload completes.
 	/// </summary>
 	void Sound(){
-		if (sn) {
+		if (soundReady) {
 			source.PlayOneShot (reload);
-			sn = false;
+			soundReady = false;
 		}
 	}
 		

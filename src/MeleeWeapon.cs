@@ -70,11 +70,11 @@ public class MeleeWeapon : MonoBehaviour
 
         // The 0.5 s timeout paces swings: while attack is held, a new random animation starts at
         // most every half second.
-        if (Timeout <= 0 & attackFlag)
+        if (Timeout <= 0 && attackFlag)
         {
             Timeout = 0.5f;
             // The integer overload excludes the upper bound, so this yields only 0 or 1.
-            rndAnim = (Random.Range(0, 2));
+            rndAnim = Random.Range(0, 2);
             if (rndAnim == 0)
             {
                 animation.Play(damage1.name);

@@ -9,7 +9,7 @@ public class SpawnEnemy : MonoBehaviour {
 	public GameObject[] spawn_points;
 	public GameObject player;
 	int rand;
-	int rand1;
+	int randEnemy;
 	int randprev;
 	int randprevprev;
 	float distance;
@@ -41,8 +41,8 @@ public class SpawnEnemy : MonoBehaviour {
 			}
 			found = true;
 		}
-		rand1 = Random.Range (0, enemies.Length);
-		Instantiate (enemies [rand1], spawn_points [rand].transform.position, rotation);
+		randEnemy = Random.Range (0, enemies.Length);
+		Instantiate (enemies [randEnemy], spawn_points [rand].transform.position, rotation);
 	}
 	// Update is called once per frame
 	void Update () {

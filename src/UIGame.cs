@@ -25,7 +25,8 @@ public class UIGame : MonoBehaviour {
 		return score;
 	}
 
-	// Called once the time is out; it only sets what shows.
+	// The result screen, when the time runs out, the player dies or the portal is reached; it
+	// only sets what shows.
 	public void Complete(bool win, int count){
 		winScreen.active = win;
 		loseScreen.active = !win;

@@ -55,9 +55,9 @@ namespace UnityEngine
 
     public class Animator : Component
     {
-        Dictionary<string, bool> bools;
-        public void SetBool(string name, bool value) => (bools ??= new Dictionary<string, bool>())[name] = value;
-        public bool GetBool(string name) => bools != null && bools.GetValueOrDefault(name);
+        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        public void SetBool(string name, bool value) => bools[name] = value;
+        public bool GetBool(string name) => bools.GetValueOrDefault(name);
     }
 
     public class Animation : Component
